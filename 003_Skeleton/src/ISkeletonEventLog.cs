@@ -1,0 +1,7 @@
+namespace Skeleton
+{
+    public interface ISkeletonEventLog
+    {
+        void Write(EventSeverity severity, string message);
+    }
+}

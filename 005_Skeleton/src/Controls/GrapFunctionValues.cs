@@ -1,0 +1,8 @@
+namespace Skeleton.Controls
+{
+    public enum GrapFunctionValues {
+        Avaradge,
+        Last,
+        Sum
+    }
+}

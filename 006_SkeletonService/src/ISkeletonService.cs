@@ -1,0 +1,12 @@
+namespace Skeleton.Service
+{
+	using System.ServiceModel;
+	using Skeleton.Contracts;
+
+	[ServiceContract(Namespace = "http://skeleton.example", Name = "SkeletonService")]
+	public interface ISkeletonService
+	{
+		[OperationContract(Name = "Request")]
+		SkeletonEnvelope Request(SkeletonEnvelope request);
+	}
+}

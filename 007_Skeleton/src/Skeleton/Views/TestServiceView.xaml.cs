@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Skeleton.Views
+{
+    public partial class TestServiceView : UserControl
+    {
+        public TestServiceView()
+        {
+            InitializeComponent();
+        }
+    }
+}

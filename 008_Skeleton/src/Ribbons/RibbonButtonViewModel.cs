@@ -1,0 +1,8 @@
+namespace Skeleton.Ribbons
+{
+    public sealed class RibbonButtonViewModel : RibbonControlViewModel
+    {
+        public RibbonButtonViewModel() : base(){
+        }
+    }
+}

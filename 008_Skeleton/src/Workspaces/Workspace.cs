@@ -1,0 +1,5 @@
+namespace Skeleton.Workspaces
+{
+    public delegate bool CommandCanExecuteMethod();
+    public delegate void CommandExecuteMethod();
+}
