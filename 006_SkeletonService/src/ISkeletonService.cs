@@ -3,7 +3,7 @@ namespace Skeleton.Service
 	using System.ServiceModel;
 	using Skeleton.Contracts;
 
-	[ServiceContract(Namespace = "http://skeleton.example", Name = "SkeletonService")]
+	[ServiceContract(Namespace = "http://skeleton.service.example", Name = "SkeletonService")]
 	public interface ISkeletonService
 	{
 		[OperationContract(Name = "Request")]

@@ -35,7 +35,7 @@ namespace Skeleton.Service
 			SingletonInstance = this;
 
 			serviceEventLog = new Skeleton.Service.Loging.SkeletonEventLog();
-			ServiceEventLog.Write(EventSeverity.Info, "Služba je vytvořena.");
+			ServiceEventLog.Write(EventSeverity.Information, "Služba je vytvořena.");
 
 			moduleManager = new ModuleManager();
 			nodeManager = new Node.NodeManager();
@@ -44,7 +44,7 @@ namespace Skeleton.Service
 
 			Initialize();
 
-			ServiceEventLog.Write(EventSeverity.Info, "Služba je inicializovaná.");
+			ServiceEventLog.Write(EventSeverity.Information, "Služba je inicializovaná.");
 		}
 
 		void Initialize()
@@ -76,14 +76,14 @@ namespace Skeleton.Service
 
 				//Set Time to Serice
 				DateTime tracesTime = DateTime.UtcNow - traceTimeCorrection;
-				trace.Add(new TracePoint { Layer = TraceLayer.Service, Direction = TraceDirection.FromClient, TimeStamp = tracesTime });
+				trace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.In, TimeStamp = tracesTime });
 			}
 			
 			#endregion Tracing
 
 			OnRequestReceived(requestOrder, request);
 			
-			ServiceEventLog.Write(EventSeverity.Info, string.Format("Žádost o uzel '{0}'", request.Header.Path));
+			ServiceEventLog.Write(EventSeverity.Information, string.Format("Žádost o uzel '{0}'", request.Header.Path));
 
 			SkeletonEnvelope envelope = new SkeletonEnvelope()
 				{
@@ -109,7 +109,7 @@ namespace Skeleton.Service
 			Trace responseTrace = envelope.Trace;
 			if (responseTrace != null)
 			{
-				responseTrace.Add(new TracePoint { Layer = TraceLayer.Service, Direction = TraceDirection.ToClient, TimeStamp = DateTime.UtcNow - traceTimeCorrection });
+				responseTrace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.Out, TimeStamp = DateTime.UtcNow - traceTimeCorrection });
 			}
 
 			#endregion Tracing

@@ -7,10 +7,10 @@ namespace Skeleton.Service.Data
     /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="EventLog")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="EventLog")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class EventLog : global::System.Data.Objects.DataClasses.EntityObject
+    public class EventLog : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -37,7 +37,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid EventLogID
         {
@@ -50,7 +50,7 @@ namespace Skeleton.Service.Data
                 if (_EventLogID != value)
                 {
                     ReportPropertyChanging("EventLogID");
-                    _EventLogID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _EventLogID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("EventLogID");
                 }
             }
@@ -60,7 +60,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.DateTime TimeStamp
         {
@@ -71,7 +71,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("TimeStamp");
-                _TimeStamp = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _TimeStamp = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("TimeStamp");
             }
         }
@@ -80,7 +80,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Nullable<global::System.Int32> Code
         {
@@ -91,7 +91,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Code");
-                _Code = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _Code = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("Code");
             }
         }
@@ -100,7 +100,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String Source
         {
@@ -111,7 +111,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Source");
-                _Source = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Source = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Source");
             }
         }
@@ -120,7 +120,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String Message
         {
@@ -131,7 +131,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Message");
-                _Message = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _Message = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("Message");
             }
         }
@@ -140,7 +140,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String User
         {
@@ -151,7 +151,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("User");
-                _User = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _User = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("User");
             }
         }
@@ -160,7 +160,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String Host
         {
@@ -171,7 +171,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Host");
-                _Host = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Host = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Host");
             }
         }
@@ -180,7 +180,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Byte Severity
         {
@@ -191,7 +191,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Severity");
-                _Severity = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _Severity = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("Severity");
             }
         }

@@ -7,10 +7,10 @@ namespace Skeleton.Service.Data
     /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="User")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="User")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class User : global::System.Data.Objects.DataClasses.EntityObject
+    public class User : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -33,7 +33,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid UserID
         {
@@ -46,7 +46,7 @@ namespace Skeleton.Service.Data
                 if (_UserID != value)
                 {
                     ReportPropertyChanging("UserID");
-                    _UserID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _UserID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("UserID");
                 }
             }
@@ -56,7 +56,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String FirstName
         {
@@ -67,7 +67,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("FirstName");
-                _FirstName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _FirstName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("FirstName");
             }
         }
@@ -76,7 +76,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String LastName
         {
@@ -87,7 +87,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("LastName");
-                _LastName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _LastName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("LastName");
             }
         }
@@ -96,7 +96,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String Password
         {
@@ -107,7 +107,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Password");
-                _Password = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Password = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Password");
             }
         }
@@ -116,7 +116,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String UserName
         {
@@ -127,7 +127,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("UserName");
-                _UserName = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
+                _UserName = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, false);
                 ReportPropertyChanged("UserName");
             }
         }
@@ -136,7 +136,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String TitleBefore
         {
@@ -147,7 +147,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("TitleBefore");
-                _TitleBefore = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _TitleBefore = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("TitleBefore");
             }
         }
@@ -156,7 +156,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String TitleAfter
         {
@@ -167,7 +167,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("TitleAfter");
-                _TitleAfter = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _TitleAfter = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("TitleAfter");
             }
         }
@@ -176,7 +176,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=true)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.String Salutation
         {
@@ -187,7 +187,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Salutation");
-                _Salutation = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
+                _Salutation = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value, true);
                 ReportPropertyChanged("Salutation");
             }
         }
@@ -199,27 +199,27 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SkeletonModel", "UserRole", "Role")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SkeletonModel", "UserRole", "Role")]
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<Role> Role
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<Role> Role
         {
-            get { return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Role>("SkeletonModel.UserRole", "Role"); }
-            set { if ((value != null)) { ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Role>("SkeletonModel.UserRole", "Role", value); } }
+            get { return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<Role>("SkeletonModel.UserRole", "Role"); }
+            set { if ((value != null)) { ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<Role>("SkeletonModel.UserRole", "Role", value); } }
         }
     
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SkeletonModel", "UserUserPermission", "UserPermission")]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmRelationshipNavigationPropertyAttribute("SkeletonModel", "UserUserPermission", "UserPermission")]
         [global::System.Xml.Serialization.XmlIgnoreAttribute()]
         [global::System.Xml.Serialization.SoapIgnoreAttribute()]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
-        public global::System.Data.Objects.DataClasses.EntityCollection<UserPermission> Permissions
+        public global::System.Data.Entity.Core.Objects.DataClasses.EntityCollection<UserPermission> Permissions
         {
-            get { return ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<UserPermission>("SkeletonModel.UserUserPermission", "UserPermission"); }
-            set { if ((value != null)) { ((global::System.Data.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<UserPermission>("SkeletonModel.UserUserPermission", "UserPermission", value); } }
+            get { return ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.GetRelatedCollection<UserPermission>("SkeletonModel.UserUserPermission", "UserPermission"); }
+            set { if ((value != null)) { ((global::System.Data.Entity.Core.Objects.DataClasses.IEntityWithRelationships)this).RelationshipManager.InitializeRelatedCollection<UserPermission>("SkeletonModel.UserUserPermission", "UserPermission", value); } }
         }
 
         #endregion

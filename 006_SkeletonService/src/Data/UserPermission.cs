@@ -7,10 +7,10 @@ namespace Skeleton.Service.Data
     /// <summary>
     /// No Metadata Documentation available.
     /// </summary>
-    [global::System.Data.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="UserPermission")]
+    [global::System.Data.Entity.Core.Objects.DataClasses.EdmEntityTypeAttribute(NamespaceName="SkeletonModel", Name="UserPermission")]
     [global::System.Runtime.Serialization.DataContractAttribute(IsReference=true)]
     [global::System.Serializable()]
-    public class UserPermission : global::System.Data.Objects.DataClasses.EntityObject
+    public class UserPermission : global::System.Data.Entity.Core.Objects.DataClasses.EntityObject
     {
         #region Factory Method
     
@@ -37,7 +37,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Boolean Allow
         {
@@ -48,7 +48,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Allow");
-                _Allow = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _Allow = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("Allow");
             }
         }
@@ -57,7 +57,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid PermissionID
         {
@@ -70,7 +70,7 @@ namespace Skeleton.Service.Data
                 if (_PermissionID != value)
                 {
                     ReportPropertyChanging("PermissionID");
-                    _PermissionID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _PermissionID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("PermissionID");
                 }
             }
@@ -80,7 +80,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty = true, IsNullable = false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Guid UserID
         {
@@ -93,7 +93,7 @@ namespace Skeleton.Service.Data
                 if (_UserID != value)
                 {
                     ReportPropertyChanging("UserID");
-                    _UserID = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                    _UserID = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                     ReportPropertyChanged("UserID");
                 }
             }
@@ -103,7 +103,7 @@ namespace Skeleton.Service.Data
         /// <summary>
         /// No Metadata Documentation available.
         /// </summary>
-        [global::System.Data.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
+        [global::System.Data.Entity.Core.Objects.DataClasses.EdmScalarPropertyAttribute(EntityKeyProperty=false, IsNullable=false)]
         [global::System.Runtime.Serialization.DataMemberAttribute()]
         public global::System.Boolean Deny
         {
@@ -114,7 +114,7 @@ namespace Skeleton.Service.Data
             set
             {
                 ReportPropertyChanging("Deny");
-                _Deny = global::System.Data.Objects.DataClasses.StructuralObject.SetValidValue(value);
+                _Deny = global::System.Data.Entity.Core.Objects.DataClasses.StructuralObject.SetValidValue(value);
                 ReportPropertyChanged("Deny");
             }
         }

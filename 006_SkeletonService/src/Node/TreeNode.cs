@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Skeleton.Core.Processing;
 
 namespace Skeleton.Service.Node
 {

@@ -36,7 +36,7 @@ namespace Skeleton.Service.User
                 var roles = from r in skeletonEntities.Roles
                             select r;
 
-                foreach (Data.Role role in roles)
+                foreach (Data.Role role in roles.ToList())
                 {
                     Role newRole = new Role(role.RoleID) { Name = role.Name };
 
@@ -56,7 +56,7 @@ namespace Skeleton.Service.User
                 var users = from u in skeletonEntities.Users
                             select u;
 
-                foreach (Data.User user in users)
+                foreach (Data.User user in users.ToList())
                 {
                     User newUser = new User(user.UserID, user.Password)
                     {

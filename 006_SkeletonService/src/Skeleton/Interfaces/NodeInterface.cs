@@ -6,9 +6,7 @@ using Skeleton.Contracts;
 using Skeleton.Service;
 using Skeleton.Service.Data;
 using Skeleton.Service.Node;
-using Skeleton.Service.Property;
 using Skeleton.Service.Session;
-using Skeleton.Service.User.Config;
 using TreeNode = Skeleton.Service.Node.TreeNode;
 
 namespace Skeleton.Interfaces
@@ -87,7 +85,7 @@ namespace Skeleton.Interfaces
 			SkeletonEntities rep = new SkeletonEntities();
 
 			return new List<EventLogContract>(rep.EventLogs
-				.Where(e => System.Data.Objects.EntityFunctions.TruncateTime(e.TimeStamp) == filter.Date.Date)
+				.Where(e => System.Data.Entity.DbFunctions.TruncateTime(e.TimeStamp) == filter.Date.Date)
 				.OrderByDescending(e => e.TimeStamp)
 				.Select(e => new EventLogContract
 				{
