@@ -82,10 +82,11 @@ namespace Skeleton.Interfaces
 					Date = DateTime.Today
 				};
 			}
+			DateTime nextDay = filter.Date.Date.AddDays(1);
 			SkeletonEntities rep = new SkeletonEntities();
 
 			return new List<EventLogContract>(rep.EventLogs
-				.Where(e => System.Data.Entity.DbFunctions.TruncateTime(e.TimeStamp) == filter.Date.Date)
+				.Where(e => e.TimeStamp >= filter.Date.Date && e.TimeStamp < nextDay)
 				.OrderByDescending(e => e.TimeStamp)
 				.Select(e => new EventLogContract
 				{
