@@ -61,6 +61,16 @@ namespace Skeleton.Tests
         }
     }
 
+    /// <summary>
+    /// Mono looks a client endpoint's contract up by scanning the types of every loaded assembly, and cannot scan
+    /// Skeleton.UI.Core, whose views derive from WPF types that Mono lacks. This contract of the same configuration
+    /// name, in the earlier loaded test assembly, is found first; its operations are those of ISkeletonClient.
+    /// </summary>
+    [ServiceContract(Namespace = "http://skeleton.service.example", Name = "SkeletonService", ConfigurationName = "SkeletonService")]
+    public interface IMonoSkeletonClient : ISkeletonClient
+    {
+    }
+
     [CollectionDefinition("Service")]
     public sealed class ServiceCollection : ICollectionFixture<ServiceFixture>
     {

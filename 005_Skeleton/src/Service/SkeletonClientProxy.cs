@@ -105,7 +105,7 @@ namespace Skeleton.Service {
                 var t = new Trace();
                 t.Add(new TracePoint() {
                     Layer = TraceLayer.Client,
-                    Direction = TraceDirection.To
+                    Direction = TraceDirection.Out
                 });
                 env.Trace = t;
             }
@@ -124,7 +124,7 @@ namespace Skeleton.Service {
                 Trace t = env.Trace;
                 t.Add(new TracePoint() {
                     Layer = TraceLayer.Client,
-                    Direction = TraceDirection.From
+                    Direction = TraceDirection.In
                 });
             }
             OnReplying(env);

@@ -1,4 +1,3 @@
-using Skeleton.Common.Messaging;
 
 namespace Skeleton.Service
 {

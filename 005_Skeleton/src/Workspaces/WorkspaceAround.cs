@@ -13,6 +13,10 @@ namespace Skeleton.Workspaces
         /// <summary>
         ///Je skrÝt
         /// </summary>
-        Hide
+        Hide,
+        /// <summary>
+        /// Zobrazen uprostřed
+        /// </summary>
+        Center
     }
 }
