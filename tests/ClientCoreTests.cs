@@ -23,7 +23,13 @@ namespace Skeleton.Tests
 
         internal static void Wait(Func<bool> condition)
         {
-            Assert.True(SpinWait.SpinUntil(condition, TimeSpan.FromSeconds(30)), "the callback did not come");
+            // The callbacks change the workspaces on other threads; a look that meets a change halfway looks again.
+            Func<bool> look = () =>
+            {
+                try { return condition(); }
+                catch (InvalidOperationException) { return false; }
+            };
+            Assert.True(SpinWait.SpinUntil(look, TimeSpan.FromSeconds(30)), "the callback did not come");
         }
 
         sealed class ProbeWorkspace : Workspace

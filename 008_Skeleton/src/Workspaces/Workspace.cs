@@ -1,5 +1,0 @@
-namespace Skeleton.Workspaces
-{
-    public delegate bool CommandCanExecuteMethod();
-    public delegate void CommandExecuteMethod();
-}
