@@ -109,18 +109,23 @@ namespace Skeleton.Tests
             Assert.False(login.IsSelectedUserAccount);
         }
 
-        [Fact]
-        public void RibbonButtonsJoinTheDeclaredGroupAndOpenTheirWorkspaces()
+        /// <summary>
+        /// Under Mono the frame cannot build the ribbon itself (the UI assemblies' views derive from WPF types, so their
+        /// GetTypes fails): this follows the same attributes from the assembly's tab and group to each button's workspace.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(RibbonInterface), new[] { typeof(UserAccountsWorkspace), typeof(EventLogsWorkspace), typeof(NodesWorkspace) })]
+        [InlineData(typeof(TestServiceInterface), new[] { typeof(TestServiceWorkspace) })]
+        public void RibbonButtonsJoinTheDeclaredGroupAndOpenTheirWorkspaces(Type ribbonInterface, Type[] workspaces)
         {
-            Assembly ui = typeof(MainFrameWorkspace).Assembly;
-            var tab = (RibbonTabAttribute)ui.GetCustomAttributes(typeof(RibbonTabAttribute), true).Single();
-            var group = (RibbonGroupAttribute)ui.GetCustomAttributes(typeof(RibbonGroupAttribute), true).Single();
+            var tab = (RibbonTabAttribute)ribbonInterface.Assembly.GetCustomAttributes(typeof(RibbonTabAttribute), true).Single();
+            var group = (RibbonGroupAttribute)ribbonInterface.Assembly.GetCustomAttributes(typeof(RibbonGroupAttribute), true).Single();
             Assert.Equal(tab.Id, group.TabId);
             // The pack scheme of the buttons' images, which WPF registers when it loads.
             Assert.Equal("pack", System.IO.Packaging.PackUriHelper.UriSchemePack);
             SkeletonEnvironment.AddingWorkspace += (s, e) => added.Add(e.Workspace);
 
-            foreach (MethodInfo method in typeof(RibbonInterface).GetMethods(BindingFlags.Public | BindingFlags.Static))
+            foreach (MethodInfo method in ribbonInterface.GetMethods(BindingFlags.Public | BindingFlags.Static))
             {
                 var button = (RibbonButtonAttribute)Attribute.GetCustomAttribute(method, typeof(RibbonButtonAttribute));
                 Assert.Equal(group.Id, button.GroupId);
@@ -128,7 +133,7 @@ namespace Skeleton.Tests
                 new DelegateCommand((CommandExecuteMethod)Delegate.CreateDelegate(typeof(CommandExecuteMethod), method)).Execute(null);
             }
 
-            Assert.Equal(new[] { typeof(EventLogsWorkspace), typeof(NodesWorkspace), typeof(UserAccountsWorkspace) }, added.Select(w => w.GetType()).OrderBy(t => t.Name));
+            Assert.Equal(workspaces, added.Select(w => w.GetType()));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using Skeleton.Controls;
 
 namespace Skeleton.Views
 {
@@ -7,6 +8,11 @@ namespace Skeleton.Views
         public TestServiceView()
         {
             InitializeComponent();
+        }
+
+        private void graphFunction_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            graph.GraphFunction = (GrapFunctionValues)graphFunction.SelectedIndex;
         }
     }
 }
