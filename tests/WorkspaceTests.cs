@@ -67,6 +67,16 @@ namespace Skeleton.Tests
             Wait(() => shown.OfType<InfoDialog>().Any(d => d.Message == message));
         }
 
+        UserAccountsWorkspace AccountsWithANewOneSelected(out UserAccount account)
+        {
+            LogInAsAdmin();
+            var inserted = new UserAccount { UserName = "ucet." + Guid.NewGuid().ToString("N").Substring(0, 8) };
+            fixture.Call<UpdateUserAccountResult>("Service.Users.Insert", inserted, SkeletonEnvironment.Context.Session);
+            var accounts = Opened(new UserAccountsWorkspace(), w => w.UserAccounts.Any(u => u.UserID == inserted.UserID));
+            accounts.SelectedUserAccount = account = accounts.UserAccounts.Single(u => u.UserID == inserted.UserID);
+            return accounts;
+        }
+
         static void Run(GroupCommand group, string name)
         {
             group.Commands.Single(c => c.Name == name).Execute(null);
@@ -168,12 +178,9 @@ namespace Skeleton.Tests
         [Fact]
         public void PasswordIsResetAndChanged()
         {
-            LogInAsAdmin();
-            var account = new UserAccount { UserName = "heslo." + Guid.NewGuid().ToString("N").Substring(0, 8) };
-            fixture.Call<UpdateUserAccountResult>("Service.Users.Insert", account, SkeletonEnvironment.Context.Session);
-            var accounts = Opened(new UserAccountsWorkspace(), w => w.UserAccounts.Any(u => u.UserID == account.UserID));
+            UserAccount account;
+            var accounts = AccountsWithANewOneSelected(out account);
             var shown = Shown(accounts);
-            accounts.SelectedUserAccount = accounts.UserAccounts.Single(u => u.UserID == account.UserID);
 
             Run(accounts.PasswordCommands, "Změnit heslo");
             var password = accounts.Dialogs.OfType<PasswordUpdateWorkspace>().Single();
@@ -191,11 +198,8 @@ namespace Skeleton.Tests
         [Fact]
         public void PermissionsAreLoadedChangedAndSaved()
         {
-            LogInAsAdmin();
-            var account = new UserAccount { UserName = "prava." + Guid.NewGuid().ToString("N").Substring(0, 8) };
-            fixture.Call<UpdateUserAccountResult>("Service.Users.Insert", account, SkeletonEnvironment.Context.Session);
-            var accounts = Opened(new UserAccountsWorkspace(), w => w.UserAccounts.Any(u => u.UserID == account.UserID));
-            accounts.SelectedUserAccount = accounts.UserAccounts.Single(u => u.UserID == account.UserID);
+            UserAccount account;
+            var accounts = AccountsWithANewOneSelected(out account);
 
             Run(accounts.UserAccountCommands, "Změnit oprávnění uživatele");
             var permissions = accounts.Dialogs.OfType<UserPermissionsWorkspace>().Single();

@@ -11,7 +11,6 @@ namespace Skeleton.Workspaces {
         public RelayCommand(Action<object> execute) : this(execute, null) {
         }
         public RelayCommand(Action<object> execute, Predicate<object> canExecute) {
-            if (execute == null) throw new ArgumentNullException("execute");
             this.execute = execute;
             this.canExecute = canExecute;
         }
