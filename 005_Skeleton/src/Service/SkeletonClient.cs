@@ -15,9 +15,6 @@ namespace Skeleton.Service {
         public SkeletonClient() {
         }
 
-        public SkeletonClient(string endpointConfigurationName) : base(endpointConfigurationName) {
-        }
-
         public event EventHandler<RequestCompletedEventArgs> RequestCompleted;
 
         public SkeletonEnvelope Request(SkeletonEnvelope request) {
