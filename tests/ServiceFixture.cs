@@ -18,7 +18,6 @@ namespace Skeleton.Tests
         {
             Service = new SkeletonService();
             Service.RequestSent += (s, e) => Sent.Add(e.Envelope);
-            Service.Error += (s, e) => Errors.Add(e.Exception);
             Host = new ServiceHost(Service);
             Host.Open();
             Channel = new ChannelFactory<ISkeletonService>(new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, Address).CreateChannel();
@@ -28,7 +27,6 @@ namespace Skeleton.Tests
         public ServiceHost Host { get; private set; }
         public ISkeletonService Channel { get; private set; }
         public List<SkeletonEnvelope> Sent = new List<SkeletonEnvelope>();
-        public List<Exception> Errors = new List<Exception>();
 
         public SkeletonEnvelope Send(string path, object argument, Guid session, bool compress = true, Trace trace = null)
         {
