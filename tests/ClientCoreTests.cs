@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.ServiceModel;
 using System.Threading;
 using Skeleton.Contracts;
 using Skeleton.Dialogs;
@@ -49,7 +50,7 @@ namespace Skeleton.Tests
         }
 
         [Fact]
-        public void NodeErrorRaisesErrorAndShowsAnErrorDialogOverTheWorkspace()
+        public void NodeOrTransportErrorRaisesErrorAndShowsAnErrorDialogOverTheWorkspace()
         {
             var workspace = new ProbeWorkspace();
             SkeletonEnvelope raised = null;
@@ -63,6 +64,16 @@ namespace Skeleton.Tests
             Assert.Equal("Způsobil jsi vyjímku na serveru!", reply.Error.Message);
             Assert.Equal(reply.Error.Message, raised.Error.Message);
             Assert.Equal("Způsobil jsi vyjímku na serveru!", ((ErrorDialog)workspace.Dialogs.Single()).Message);
+
+            var unreachable = new ProbeWorkspace();
+            unreachable.ClientProxy.ServiceClient.Endpoint.Address = new EndpointAddress("http://localhost:1/SkeletonService");
+            RequestCallbackArgument<string> failed = null;
+
+            unreachable.ClientProxy.Request<string>("Skeleton", c => failed = c);
+
+            Wait(() => failed != null);
+            Assert.True(failed.IsError);
+            Assert.Equal(failed.Error.DetailedMessage, ((ErrorDialog)unreachable.Dialogs.Single()).Details);
         }
 
         [Fact]

@@ -126,6 +126,9 @@ namespace Skeleton.Tests
             var copy = (SkeletonCrate)ContractSerializer.Deserialize(typeof(SkeletonCrate), ContractSerializer.Serialize(typeof(SkeletonCrate), crate));
             Assert.Equal(content, copy.Content);
             Assert.Equal(1, new SkeletonCrate(content).Quantity);
+            var typed = new SkeletonCrate<string>(content) { Compressed = false };
+            Assert.Equal(3, typed.Quantity);
+            Assert.Equal(ContractSerializer.Serialize(typeof(string), content).Length, typed.ContentWeight);
         }
 
         [Fact]
@@ -152,6 +155,10 @@ namespace Skeleton.Tests
             Assert.False(empty.Success);
             Assert.Equal("Neplatné nové heslo!", empty.Message);
             fixture.Login("admin", "");
+
+            SkeletonResult unknown = fixture.Call<SkeletonResult>("Service.Users.Password.Update", new UpdatePasswordRequisites { UserName = "nikdo", OriginalPassword = "", NewPassword = "y" }, admin);
+            Assert.False(unknown.Success);
+            Assert.Equal("Neplatný uživatel!", unknown.Message);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.ServiceModel;
 using System.Reflection;
+using System.Threading;
 
 using Skeleton.Contracts;
 using Skeleton.Service.Loging;
@@ -19,7 +20,7 @@ namespace Skeleton.Service
 		private UserManager userManager;
 		private Session.SessionManager sessionManager;
 
-		ulong reguestCounter = 0;
+		long reguestCounter = 0;
 		
 		#region Tracing
 
@@ -59,7 +60,7 @@ namespace Skeleton.Service
 
 		public SkeletonEnvelope Request(SkeletonEnvelope request)
 		{
-			ulong requestOrder = reguestCounter++;
+			ulong requestOrder = (ulong)Interlocked.Increment(ref reguestCounter) - 1;
 			
 			#region Tracing
 			
@@ -69,9 +70,12 @@ namespace Skeleton.Service
 				//Correction of Time
 				TimeSpan diff = DateTime.UtcNow - trace[0].TimeStamp;
 				//Komentář: je to jediný čas, o kterém víme, že je nastavený na klientu. Je o trocha méně, než je skutečná korekce. Měřím proto každý čas a nastavuju nejmenší
-				if (diff.TotalMilliseconds < traceTimeCorrection.TotalMilliseconds)
+				lock (this)
 				{
-					traceTimeCorrection = diff;
+					if (diff.TotalMilliseconds < traceTimeCorrection.TotalMilliseconds)
+					{
+						traceTimeCorrection = diff;
+					}
 				}
 
 				//Set Time to Serice

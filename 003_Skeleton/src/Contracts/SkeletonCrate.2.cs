@@ -8,7 +8,7 @@ namespace Skeleton.Contracts
     public sealed class SkeletonCrate<T> : SkeletonCrate
     {
         [DataMember(Name="Parts", Order=1)]
-        public SkeletonCratePartList Parts
+        public override SkeletonCratePartList Parts
         {
             get
             {

@@ -12,7 +12,7 @@ namespace Skeleton.Contracts
         [DataMember(Name="PartLength", Order=1)]
         public int PartLength { get; set; }
         [DataMember(Name="Parts", Order=2)]
-        public SkeletonCratePartList Parts
+        public virtual SkeletonCratePartList Parts
         {
             get
             {

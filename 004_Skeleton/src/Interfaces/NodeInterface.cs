@@ -15,19 +15,19 @@ namespace Skeleton.Interfaces
 
         public NodeInterface()
         {
-            instanceCounter++;
-            activeInstanceCounter++;
+            Interlocked.Increment(ref instanceCounter);
+            Interlocked.Increment(ref activeInstanceCounter);
         }
 
         ~NodeInterface()
         {
-            activeInstanceCounter--;
+            Interlocked.Decrement(ref activeInstanceCounter);
         }
 
         [NodeMethod("Module.Test.InstancedMethod", Description = "Při volání této metody se vytvoří instance její třídy. V návratovém textu je vypsán stav počítadel instance.")]
         public string Module_Test_InstancedMethod()
         {
-            methodCallCounter++;
+            Interlocked.Increment(ref methodCallCounter);
             return String.Format("Vytvořena instance číslo {0}.\nCelkem aktivních instancí {1}.\nCelkem volání metody {2}.",
                 instanceCounter,
                 activeInstanceCounter,

@@ -119,7 +119,7 @@ namespace Skeleton.Service {
         }
 
         void serviceClient_RequestCompleted(object sender, RequestCompletedEventArgs e) {
-            var env = e.Result;
+            var env = e.Error != null ? new SkeletonEnvelope() { IsError = true, Error = new SkeletonError(e.Error) } : e.Result;
             if (env.Trace != null) {
                 Trace t = env.Trace;
                 t.Add(new TracePoint() {

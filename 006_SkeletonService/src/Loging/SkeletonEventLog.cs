@@ -18,19 +18,20 @@ namespace Skeleton.Service.Loging
                     host = String.Format("{0}:{1}", endpointProperty.Address, endpointProperty.Port);                    
                 }
 
-                Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
+                using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
+                {
+                    skeletonEntities.AddToEventLogs(new Data.EventLog()
+                        {
+                            EventLogID   = Guid.NewGuid(),
+                            TimeStamp    = DateTime.UtcNow,
+                            Severity     = Convert.ToByte(severity),
+                            Message      = message,
+                            Host = host
+                        }
+                    );
 
-                skeletonEntities.AddToEventLogs(new Data.EventLog()
-                    {
-                        EventLogID   = Guid.NewGuid(),
-                        TimeStamp    = DateTime.UtcNow,
-                        Severity     = Convert.ToByte(severity),
-                        Message      = message,
-                        Host = host
-                    }
-                );
-
-                skeletonEntities.SaveChanges();
+                    skeletonEntities.SaveChanges();
+                }
             }
             catch (Exception ex)
             {

@@ -76,11 +76,11 @@ namespace Skeleton.Service.User
 
         public void SetPassword(string password)
         {
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
             using (TransactionScope transaction = new TransactionScope())
             {
                 Password = password.GetMd5Hash();
 
-                Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
                 skeletonEntities.Users.First<Data.User>(u => u.UserID == this.UserID).Password = this.Password;
                 skeletonEntities.SaveChanges();
 
@@ -95,46 +95,48 @@ namespace Skeleton.Service.User
 
         public void SaveUserToRepository()
         {
-            Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
+            {
+                Data.User user = skeletonEntities.Users.First<Data.User>(u => u.UserID == this.UserID);
+                user.UserName = this.UserName;
+                user.FirstName = this.FirstName;
+                user.LastName = this.LastName;
+                user.TitleBefore = this.TitleBefore;
+                user.TitleAfter = this.TitleAfter;
+                user.Salutation = this.Salutation;
 
-            Data.User user = skeletonEntities.Users.First<Data.User>(u => u.UserID == this.UserID);
-            user.UserName = this.UserName;
-            user.FirstName = this.FirstName;
-            user.LastName = this.LastName;
-            user.TitleBefore = this.TitleBefore;
-            user.TitleAfter = this.TitleAfter;
-            user.Salutation = this.Salutation;
-
-            skeletonEntities.SaveChanges();
+                skeletonEntities.SaveChanges();
+            }
         }
 
         public void SavePermissionsToRepository()
         {
-            Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
-
-            foreach (Permission permission in this.Permissions)
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
             {
-                Data.User user = skeletonEntities.Users.First<Data.User>(u => u.UserID == this.UserID);
-                Data.UserPermission userPermission = user.Permissions.FirstOrDefault(p => p.PermissionID == permission.PermissionID);
-
-                if (userPermission == null)
+                foreach (Permission permission in this.Permissions)
                 {
-                    user.Permissions.Add(new Data.UserPermission()
+                    Data.User user = skeletonEntities.Users.First<Data.User>(u => u.UserID == this.UserID);
+                    Data.UserPermission userPermission = user.Permissions.FirstOrDefault(p => p.PermissionID == permission.PermissionID);
+
+                    if (userPermission == null)
                     {
-                        PermissionID = permission.PermissionID,
-                        Allow = permission.Allow,
-                        Deny = permission.Deny
-                    });
+                        user.Permissions.Add(new Data.UserPermission()
+                        {
+                            PermissionID = permission.PermissionID,
+                            Allow = permission.Allow,
+                            Deny = permission.Deny
+                        });
+                    }
+                    else
+                    {
+                        userPermission.PermissionID = permission.PermissionID;
+                        userPermission.Allow = permission.Allow;
+                        userPermission.Deny = permission.Deny;
+                    }
                 }
-                else
-                {
-                    userPermission.PermissionID = permission.PermissionID;
-                    userPermission.Allow = permission.Allow;
-                    userPermission.Deny = permission.Deny;
-                }
-            }
 
-            skeletonEntities.SaveChanges();
+                skeletonEntities.SaveChanges();
+            }
         }
     }
 }

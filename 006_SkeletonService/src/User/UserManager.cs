@@ -26,12 +26,11 @@ namespace Skeleton.Service.User
 
         private void LoadFromDatastore()
         {
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
             using (TransactionScope transaction = new TransactionScope())
             {
                 Roles.Clear();
                 Users.Clear();
-
-                Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
 
                 var roles = from r in skeletonEntities.Roles
                             select r;
@@ -97,11 +96,9 @@ namespace Skeleton.Service.User
 
         public void AddUser(User user)
         {
-            Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
-
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
             using (TransactionScope transaction = new TransactionScope())
             {
-                Users.Add(user);
                 skeletonEntities.Users.AddObject(new Data.User()
                 {
                     UserID = user.UserID,
@@ -114,21 +111,21 @@ namespace Skeleton.Service.User
                     Salutation = user.Salutation
                 });
                 skeletonEntities.SaveChanges();
+                Users.Add(user);
                 transaction.Complete();
             }
         }
 
         public void DeleteUser(string userName)
         {
-            Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities();
-
+            using (Data.SkeletonEntities skeletonEntities = new Data.SkeletonEntities())
             using (TransactionScope transaction = new TransactionScope())
             {
                 User user = GetUser(userName);
 
-                Users.Remove(user);
                 skeletonEntities.Users.DeleteObject(skeletonEntities.Users.First<Data.User>(u => u.UserID == user.UserID));
                 skeletonEntities.SaveChanges();
+                Users.Remove(user);
                 transaction.Complete();
             }
         }

@@ -157,8 +157,9 @@ namespace Skeleton.Workspaces
         void OnWorkspaceClosed(object sender, EventArgs e)
         {
             this.Workspaces.Remove(sender as Workspace);
-            // Selection is cleared whichever workspace closed, even one that was not selected.
-            this.SelectedWorkspace = null;
+            // Selection is cleared only when the selected workspace closed.
+            if (this.SelectedWorkspace == sender)
+                this.SelectedWorkspace = null;
         }
 
         void SkeletonEnvironment_CreatingUserEnvironment(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -53,8 +54,10 @@ namespace Skeleton.Module.Test {
             // the match the character set of the foreign language.
             var allowedCharacters = new Regex(AllowedCharacters);
             var alphaNumericCharacters = new Regex(@"[0-9a-zA-Z]");
+            // Without an allowed letter or digit the string ends where the punctuation allowance does.
+            var alphaNumericAllowed = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ".Any(c => allowedCharacters.IsMatch(c.ToString()));
 
-            while (s.Length < Length) {
+            while (s.Length < Length && (alphaNumericAllowed || NumberOfNonAlphaNumericsAllowed > counter)) {
                 // Convert a random number between 32 and 125 to an ASCII character
                 // and convert it to a string.
                 var ourChar = new string(Convert.ToChar(Convert.ToInt32(Math.Floor(94 * NextDouble() + 32))), 1);

@@ -83,23 +83,24 @@ namespace Skeleton.Interfaces
 				};
 			}
 			DateTime nextDay = filter.Date.Date.AddDays(1);
-			SkeletonEntities rep = new SkeletonEntities();
-
-			return new List<EventLogContract>(rep.EventLogs
-				.Where(e => e.TimeStamp >= filter.Date.Date && e.TimeStamp < nextDay)
-				.OrderByDescending(e => e.TimeStamp)
-				.Select(e => new EventLogContract
-				{
-					EventLogID = e.EventLogID,
-					TimeStamp = e.TimeStamp,
-					SeverityInt = e.Severity,
-					Code = e.Code,
-					Source = e.Source,
-					Message = e.Message,
-					User = e.User,
-					Host = e.Host
-				})
-			);
+			using (SkeletonEntities rep = new SkeletonEntities())
+			{
+				return new List<EventLogContract>(rep.EventLogs
+					.Where(e => e.TimeStamp >= filter.Date.Date && e.TimeStamp < nextDay)
+					.OrderByDescending(e => e.TimeStamp)
+					.Select(e => new EventLogContract
+					{
+						EventLogID = e.EventLogID,
+						TimeStamp = e.TimeStamp,
+						SeverityInt = e.Severity,
+						Code = e.Code,
+						Source = e.Source,
+						Message = e.Message,
+						User = e.User,
+						Host = e.Host
+					})
+				);
+			}
 		}
 
 		#endregion
@@ -193,6 +194,10 @@ namespace Skeleton.Interfaces
 			SkeletonService service = SkeletonService.SingletonInstance;
 
 			var user = service.UserManager.GetUser(userAccount.UserID);
+			if (user == null)
+			{
+				return new UpdateUserAccountResult { Success = false, Message = "Neplatný uživatel!", UserAccount = userAccount };
+			}
 			user.UserName = userAccount.UserName;
 			user.FirstName = userAccount.FirstName;
 			user.LastName = userAccount.LastName;
@@ -250,6 +255,10 @@ namespace Skeleton.Interfaces
 
 			SkeletonService service = SkeletonService.SingletonInstance;
 
+			if (service.UserManager.GetUser(userName) == null)
+			{
+				return new SkeletonResult() { Success = false, Message = "Neplatný uživatel!" };
+			}
 			service.UserManager.DeleteUser(userName);
 
 			return new SkeletonResult
@@ -270,6 +279,10 @@ namespace Skeleton.Interfaces
 
 			SkeletonService service = SkeletonService.SingletonInstance;
 
+			if (service.UserManager.GetUser(userName) == null)
+			{
+				return new SkeletonResult() { Success = false, Message = "Neplatný uživatel!" };
+			}
 			service.UserManager.GetUser(userName).ResetPassword();
 
 			return new SkeletonResult
@@ -291,6 +304,10 @@ namespace Skeleton.Interfaces
 			SkeletonService service = SkeletonService.SingletonInstance;
 
 			var user = service.UserManager.GetUser(requisites.UserName);
+			if (user == null)
+			{
+				return new SkeletonResult() { Success = false, Message = "Neplatný uživatel!" };
+			}
 			// test for valid original password ...
 			if (!user.Verify(requisites.OriginalPassword))
 			{
@@ -327,6 +344,10 @@ namespace Skeleton.Interfaces
 
 			TreeNode root = service.NodeManager.Nodes;
 			Service.User.User user = service.UserManager.GetUser(userName);
+			if (user == null)
+			{
+				throw new SkeletonException("Neplatný uživatel!", EventSeverity.Warning);
+			}
 
 			Queue<KeyValuePair<List<PermissionContract>, TreeNodeItem>> queue = new Queue<KeyValuePair<List<PermissionContract>, TreeNodeItem>>();
 
@@ -381,6 +402,10 @@ namespace Skeleton.Interfaces
 			SkeletonService service = SkeletonService.SingletonInstance;
 
 			var user = service.UserManager.GetUser(userPermissions.UserName);
+			if (user == null)
+			{
+				return new SkeletonResult() { Success = false, Message = "Neplatný uživatel!" };
+			}
 			List<Service.User.Permission> permissions = new List<Service.User.Permission>();
 			foreach (var pc in userPermissions.ToLinearizedPermissionsList())
 			{
