@@ -20,7 +20,7 @@ namespace Skeleton.Service
 		private UserManager userManager;
 		private Session.SessionManager sessionManager;
 
-		long reguestCounter = 0;
+		long requestCounter = 0;
 		
 		#region Tracing
 
@@ -60,7 +60,7 @@ namespace Skeleton.Service
 
 		public SkeletonEnvelope Request(SkeletonEnvelope request)
 		{
-			ulong requestOrder = (ulong)Interlocked.Increment(ref reguestCounter) - 1;
+			ulong requestOrder = (ulong)Interlocked.Increment(ref requestCounter) - 1;
 			
 			#region Tracing
 			

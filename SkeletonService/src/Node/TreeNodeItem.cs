@@ -13,7 +13,7 @@ namespace Skeleton.Service.Node
         private TreeNodeItem parent;
         private string key;
         private List<TreeNodeItem> childs;
-        private Node n;
+        private Node node;
 
         public TreeNodeItem(TreeNodeItem parent, string key)
         {
@@ -40,11 +40,11 @@ namespace Skeleton.Service.Node
       
         private TreeNodeItem GetChild(string key)
         {
-            foreach (TreeNodeItem ouChild in Childs)
+            foreach (TreeNodeItem child in Childs)
             {
-                if (ouChild.Key == key)
+                if (child.Key == key)
                 {
-                    return ouChild;
+                    return child;
                 }
             }
 
@@ -105,7 +105,7 @@ namespace Skeleton.Service.Node
             return key;
         }
 
-        public Node Node { get { return n; } set { n = value; } }
+        public Node Node { get { return node; } set { node = value; } }
 
         internal string Execute(User.User user , String xmlParametersData)
         {

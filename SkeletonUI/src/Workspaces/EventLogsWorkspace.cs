@@ -9,7 +9,7 @@ namespace Skeleton.Workspaces
     public class EventLogsWorkspace : Workspace
     {
         private static EventLogsWorkspace oneInstance;
-        private List<EventLogContract> nodes;
+        private List<EventLogContract> eventLogs;
         private DateTime selectedDate = DateTime.Today;
 
 
@@ -57,15 +57,15 @@ namespace Skeleton.Workspaces
         {
             get
             {
-                if (nodes == null)
+                if (eventLogs == null)
                 {
-                    nodes = new List<EventLogContract>();
+                    eventLogs = new List<EventLogContract>();
                 }
-                return nodes;
+                return eventLogs;
             }
             set
             {
-                nodes = value;
+                eventLogs = value;
                 OnPropertyChanged("EventLogs");
             }
         }

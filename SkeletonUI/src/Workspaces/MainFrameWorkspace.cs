@@ -44,7 +44,7 @@ namespace Skeleton.Workspaces
 
             // Both handlers are attached before the login workspace is requested, so the frame is
             // already listening when that request goes through SkeletonEnvironment.
-            SkeletonEnvironment.AddingWorkspace += new EventHandler<WorkspaceEventArgs>(WorkspaceMediator_AddingWorkspace);
+            SkeletonEnvironment.AddingWorkspace += new EventHandler<WorkspaceEventArgs>(SkeletonEnvironment_AddingWorkspace);
             SkeletonEnvironment.CreatingUserEnvironment += new EventHandler(SkeletonEnvironment_CreatingUserEnvironment);
             SkeletonEnvironment.AddWorkspace(UserLoginWorkspace.OneInstance);
         }
@@ -171,7 +171,7 @@ namespace Skeleton.Workspaces
 
         #region Command
 
-        void WorkspaceMediator_AddingWorkspace(object sender, WorkspaceEventArgs e)
+        void SkeletonEnvironment_AddingWorkspace(object sender, WorkspaceEventArgs e)
         {
             AddWorkspace(e.Workspace);
         }

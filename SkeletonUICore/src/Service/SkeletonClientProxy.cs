@@ -21,7 +21,7 @@ namespace Skeleton.Service {
             CompressData = true;
         }
         private SkeletonClient CreateClient() {
-            var behavior = new MyBehavior();
+            var behavior = new MessageInspectorBehavior();
             behavior.MessageInspector.SendingMessage += new PostMessageEventHandler(MessageInspector_SendingMessage);
             behavior.MessageInspector.ReceivingMessage += new PostMessageEventHandler(MessageInspector_ReceivingMessage);
             var client = new SkeletonClient();

@@ -6,14 +6,14 @@ namespace Skeleton.Service {
     /// <summary>
     /// Chování
     /// </summary>
-    public class MyBehavior : System.ServiceModel.Description.IEndpointBehavior {
+    public class MessageInspectorBehavior : System.ServiceModel.Description.IEndpointBehavior {
         /// <summary>
         /// Inspektor
         /// </summary>
-        public MyMessageInspector MessageInspector;
-        public MyBehavior() {
+        public MessageInspector MessageInspector;
+        public MessageInspectorBehavior() {
             //create our inspector that will be used for all endpoints
-            MessageInspector = new MyMessageInspector();
+            MessageInspector = new MessageInspector();
         }
         public void AddBindingParameters(System.ServiceModel.Description.ServiceEndpoint endpoint, System.ServiceModel.Channels.BindingParameterCollection bindingParameters) {
         }
@@ -27,7 +27,7 @@ namespace Skeleton.Service {
         }
     }
 
-    public class MyMessageInspector : IClientMessageInspector {
+    public class MessageInspector : IClientMessageInspector {
         public event PostMessageEventHandler SendingMessage;
         public event PostMessageEventHandler ReceivingMessage;
         public void AfterReceiveReply(ref System.ServiceModel.Channels.Message reply, object correlationState) {
