@@ -78,9 +78,8 @@ namespace Skeleton.Service
 					}
 				}
 
-				//Set Time to Serice
-				DateTime tracesTime = DateTime.UtcNow - traceTimeCorrection;
-				trace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.In, TimeStamp = tracesTime });
+				//Set Time to Service
+				trace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.In, TimeStamp = DateTime.UtcNow - traceTimeCorrection });
 			}
 			
 			#endregion Tracing
@@ -96,7 +95,7 @@ namespace Skeleton.Service
 
 			try
 			{
-				envelope.Data = (SkeletonCrate)SessionManager.ExecuteNode(request.Header.Session, request.Header.Path, (string)request.Data);
+				envelope.Data = SessionManager.ExecuteNode(request.Header.Session, request.Header.Path, request.Data);
 			}
 			catch (Exception exc)
 			{
@@ -110,10 +109,9 @@ namespace Skeleton.Service
 			
 			envelope.Trace = request.Trace;
 			
-			Trace responseTrace = envelope.Trace;
-			if (responseTrace != null)
+			if (envelope.Trace != null)
 			{
-				responseTrace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.Out, TimeStamp = DateTime.UtcNow - traceTimeCorrection });
+				envelope.Trace.Add(new TracePoint { Layer = TraceLayer.Server, Direction = TraceDirection.Out, TimeStamp = DateTime.UtcNow - traceTimeCorrection });
 			}
 
 			#endregion Tracing

@@ -85,7 +85,7 @@ namespace Skeleton.Configuration
 
         new public void Clear()
         {
-            BaseClear(); ;
+            BaseClear();
         }
     }
 }

@@ -27,7 +27,7 @@ namespace Skeleton.Extensions
             if (partLength <= 0)
                 throw new ArgumentException("Part length has to be positive.", "PartLength");
 
-            var arrayLength = (Int32)Math.Ceiling((Double)s.Length / (Double)partLength);
+            var arrayLength = (Int32)Math.Ceiling((Double)s.Length / partLength);
 
             var result = new String[arrayLength];
 

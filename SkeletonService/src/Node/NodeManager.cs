@@ -47,7 +47,7 @@ namespace Skeleton.Service.Node
                                     nodePermission = new NodePermission(nodePermissionAttribute.PermissionID) { Name = nodePermissionAttribute.Name, Description = nodePermissionAttribute.Description };
                                 }
 
-                                nodes.AddNode(nodeMethodAttribute.Path).Node = new Node(methodInfoInType, nodePermission) { Description = nodeMethodAttribute.Description }; ;
+                                nodes.AddNode(nodeMethodAttribute.Path).Node = new Node(methodInfoInType, nodePermission) { Description = nodeMethodAttribute.Description };
 
                             }
                             else

@@ -53,8 +53,7 @@ namespace Skeleton.Service {
         /// <param name="data">Parametr</param>
         /// <param name="callback">Objekt zpracovávající odezvu serveru</param>
         public void Request(string path, string data, RequestCallback callback) {
-            Guid session = SkeletonEnvironment.Context.Session;
-            InternalRequest(path, session, data, callback, InternalRequestComplete);
+            InternalRequest(path, SkeletonEnvironment.Context.Session, data, callback, InternalRequestComplete);
         }
         /// <summary>
         /// Provede vytvoření požadavku a jeho asynchronní odeslání na server
@@ -77,8 +76,7 @@ namespace Skeleton.Service {
             if (data != null) {
                 s = ContractSerializer.Serialize(data.GetType(), data);
             }
-            Guid session = SkeletonEnvironment.Context.Session;
-            InternalRequest(path, session, s, callback, InternalRequestComplete<T>);
+            InternalRequest(path, SkeletonEnvironment.Context.Session, s, callback, InternalRequestComplete<T>);
         }
 
         public delegate void InternalRequestCompleteDelegate(SkeletonEnvelope envelope, Delegate callback);
@@ -121,8 +119,7 @@ namespace Skeleton.Service {
         void serviceClient_RequestCompleted(object sender, RequestCompletedEventArgs e) {
             var env = e.Error != null ? new SkeletonEnvelope() { IsError = true, Error = new SkeletonError(e.Error) } : e.Result;
             if (env.Trace != null) {
-                Trace t = env.Trace;
-                t.Add(new TracePoint() {
+                env.Trace.Add(new TracePoint() {
                     Layer = TraceLayer.Client,
                     Direction = TraceDirection.In
                 });

@@ -58,8 +58,6 @@ namespace Skeleton.Service.Tracing
 
             TracePoint previous = null;
 
-            TimeSpan totalDuration = trace.Last().TimeStamp - trace.First().TimeStamp;
-
             foreach (TracePoint point in trace)
             {
                 //do we have start point?

@@ -148,15 +148,13 @@ namespace Skeleton.Interfaces
 		[NodeMethod("Service.Logout", Description = "Provede odhlášení uživatele.")]
 		public static SkeletonResult Service_Logout(Guid session)
 		{
-			bool result = true;
-
 			SkeletonService service = SkeletonService.SingletonInstance;
 
 			var sess = service.SessionManager.CancelSession(session);
 			if (sess != null) // successful logout
 			{
 				service.ServiceEventLog.Write(EventSeverity.Information, String.Format("Úspěšné odhlášení uživatele '{0}'", sess.User.UserName));
-				return new SkeletonResult() { Success = result, Message = "Odhlášení bylo úspěšné" };
+				return new SkeletonResult() { Success = true, Message = "Odhlášení bylo úspěšné" };
 			}
 
 			// failed session cancellation - report error
