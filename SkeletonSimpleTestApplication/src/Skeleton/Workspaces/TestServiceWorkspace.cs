@@ -24,12 +24,12 @@ namespace Skeleton.Workspaces
         {
             this.Path = "Skeleton.Service.Environment.Paths";
             this.RequestData = null;
-            ClientProxy.SendingMessage += ServiceProxy_SendingMessage;
-            ClientProxy.ReceivingMessage += ServiceProxy_ReceivingMessage;
-            ClientProxy.Replying += ServiceProxy_Replying;
+            ClientProxy.SendingMessage += ClientProxy_SendingMessage;
+            ClientProxy.ReceivingMessage += ClientProxy_ReceivingMessage;
+            ClientProxy.Replying += ClientProxy_Replying;
         }
 
-        private void ServiceProxy_Replying(object sender, RequestingEventArgs e)
+        private void ClientProxy_Replying(object sender, RequestingEventArgs e)
         {
             if(e.Envelope.Trace != null)
             {
@@ -40,7 +40,7 @@ namespace Skeleton.Workspaces
             }
         }
 
-        private void ServiceProxy_ReceivingMessage(object sender, PostMessageEventArgs e)
+        private void ClientProxy_ReceivingMessage(object sender, PostMessageEventArgs e)
         {
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
@@ -48,7 +48,7 @@ namespace Skeleton.Workspaces
             this.ReceivedMessageDocument = xDoc;
         }
 
-        private void ServiceProxy_SendingMessage(object sender, PostMessageEventArgs e)
+        private void ClientProxy_SendingMessage(object sender, PostMessageEventArgs e)
         {
             XmlDocument xDoc = new XmlDocument();
             xDoc.XmlResolver = null;
