@@ -8,7 +8,7 @@ using Xunit;
 namespace Skeleton.Tests
 {
     /// <summary>
-    /// One test a node job, called as the client calls it: the argument in the envelope's crate, a session in the header.
+    /// One test a node, called as the client calls it: the argument in the envelope's crate, a session in the header.
     /// </summary>
     [Collection("Service")]
     public class ServiceNodeTests
